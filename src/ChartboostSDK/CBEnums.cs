@@ -1,0 +1,28 @@
+/*
+ * Chartboost SDK enums for level-tracking categories, status bar handling and click error kinds.
+ * Level types start at 1, while the other two start at 0.
+ */
+namespace ChartboostSDK
+{
+	public enum CBLevelType : int
+	{
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5,
+	}
+	public enum CBStatusBarBehavior
+	{
+		Ignore = 0,
+		RespectButtons = 1,
+		Respect = 2
+	}
+	public enum CBClickError
+	{
+		UriInvalid = 0,
+		UriUnrecognized = 1,
+		AgeGateFailure = 2,
+		Internal = 3
+	}
+}
