@@ -21,6 +21,11 @@ public class MainMenu : MonoBehaviour {
 	public static MainMenu instance;
 
 	void Start () {
+		// A new player starts with career level 1 and character 1 unlocked.
+		if (!PlayerPrefs.HasKey (MyConstants.CAREER_MODE_LEVEL)) {
+			MyUtils.SetInt (MyConstants.CAREER_MODE_LEVEL, 1);
+			MyUtils.SetBool (MyConstants.UNLOCK_CHAR_1, true);
+		}
 		SoundController._instance.PlayBgMusic ();
 		StartCoroutine (MainMenUAnimation ());
 		// Set during Start, so other scripts see this instance only after this Start has run.

@@ -39,7 +39,7 @@ public class TweezerWoodTool : MonoBehaviour
         _boxCollider2D = GetComponent<BoxCollider2D>();
         stationartyPos = transform.localPosition;
 
-        _woodDirtTray = woodDirtTrayGO.GetComponent<WoodDirtTray>();
+        _woodDirtTray = woodDirtTrayGO.GetComponent<LeafDirtTray>();
 
     }
 
@@ -259,7 +259,7 @@ public class TweezerWoodTool : MonoBehaviour
         }
         CharacterEyebrow.instance.NormalExpression();
     }
-    WoodDirtTray _woodDirtTray;
+    LeafDirtTray _woodDirtTray;
     public GameObject woodDirtTrayGO;
     string leafName;
     int leafCount;

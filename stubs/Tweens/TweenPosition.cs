@@ -1,0 +1,14 @@
+/*
+ * Stands in for the UI TweenPosition component: tweens localPosition from from to to.
+ */
+using UnityEngine;
+
+public class TweenPosition : UITweener {
+
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate (float factor) {
+		transform.localPosition = from + (to - from) * factor;
+	}
+}

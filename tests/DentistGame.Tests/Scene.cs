@@ -1,0 +1,35 @@
+/*
+ * What a scene file would hold, made in code: an empty world with the main camera and the
+ * objects every scene carries (SoundController, AdsController, Fade), and a way to add objects
+ * with components. Tests run one at a time: the engine stand-in is one world.
+ */
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public abstract class SceneTest {
+	protected SceneTest () {
+		Host.Reset ();
+		Make ("Main Camera", null, typeof (Camera)).tag = "MainCamera";
+		Make ("SoundController", null, typeof (SoundController));
+		Make ("AdsController", null, typeof (AdsController));
+		Make ("Fade", null, typeof (Image), typeof (Fade));
+	}
+
+	/// <summary>An active object with these components, under parent when given.</summary>
+	protected static GameObject Make (string name, GameObject parent = null, params Type[] components) {
+		var go = new GameObject (name, components);
+		if (parent != null) go.transform.SetParent (parent.transform, false);
+		return go;
+	}
+
+	protected static T Make<T> (string name, GameObject parent = null) where T : Component {
+		return Make (name, parent, typeof (T)).GetComponent<T> ();
+	}
+
+	protected static bool Logged (string line) { return Host.Log.Contains (line); }
+	protected static string Scene { get { return Application.loadedLevelName; } }
+}
