@@ -36,6 +36,10 @@ namespace UnityEngine {
 
 		/// <summary>An empty world: time 0, timeScale 1, no input, no prefs, no scene.</summary>
 		public static void Reset () {
+			foreach (GameObject go in objects) {
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear (); coroutines.Clear (); invokes.Clear (); destroyQueue.Clear (); contacts.Clear (); Log.Clear ();
 			time = realtime = 0; frame = 0; timeScale = 1f; deltaTime = unscaledDeltaTime = 0;
 			sceneName = ""; pendingScene = null; sceneIndex = -1;
