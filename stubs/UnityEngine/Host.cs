@@ -293,8 +293,10 @@ namespace UnityEngine {
 		// ---- 2D physics ----
 
 		class PairComparer : IEqualityComparer<(Collider2D, Collider2D)> {
-			public bool Equals ((Collider2D, Collider2D) a, (Collider2D, Collider2D) b) { return ReferenceEquals (a.Item1, b.Item1) && ReferenceEquals (a.Item2, b.Item2); }
-			public int GetHashCode ((Collider2D, Collider2D) p) { return RuntimeHelpers.GetHashCode (p.Item1) * 31 + RuntimeHelpers.GetHashCode (p.Item2); }
+			public bool Equals ((Collider2D, Collider2D) a, (Collider2D, Collider2D) b) {
+				return ReferenceEquals (a.Item1, b.Item1) && ReferenceEquals (a.Item2, b.Item2) || ReferenceEquals (a.Item1, b.Item2) && ReferenceEquals (a.Item2, b.Item1);
+			}
+			public int GetHashCode ((Collider2D, Collider2D) p) { return RuntimeHelpers.GetHashCode (p.Item1) ^ RuntimeHelpers.GetHashCode (p.Item2); }
 		}
 
 		static void Physics () {

@@ -49,7 +49,7 @@ namespace UnityEngine {
 				if (!go || !go.activeInHierarchy) continue;
 				if (type.IsInstanceOfType (go)) found.Add (go);
 				foreach (Component c in go.components)
-					if (type.IsInstanceOfType (c) && c && (!(c is Behaviour) || ((Behaviour)c).enabled)) found.Add (c);
+					if (type.IsInstanceOfType (c) && c) found.Add (c);
 			}
 			return found.ToArray ();
 		}
