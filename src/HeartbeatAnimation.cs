@@ -11,7 +11,7 @@ public class HeartbeatAnimation : MonoBehaviour {
 
 	Image imgOfHeartbeat;
 
-	Sprite spriteOfHeartbeat1,spriteOfHeartbeat2;
+	public Sprite spriteOfHeartbeat1,spriteOfHeartbeat2;
 
 	// Use this for initialization
 	void Start () {
