@@ -40,6 +40,7 @@ public class SetExpression : MonoBehaviour
         happyGO.SetActive(false);
         normalGO.SetActive(false);
         painGO.SetActive(false);
+        simpleGO.SetActive(false);
         painExtreme.SetActive(false);
     }
 
