@@ -17,8 +17,7 @@ public class smoothingTool : MonoBehaviour {
 	/// </summary>
 	private float alphaFadeOut = 1f;
 	/// <summary>
-	/// Opacity of the incoming shape; it rises 0.12 per contact and is never reset, so from the
-	/// second stage on it already starts above 1.
+	/// Opacity of the incoming shape; it rises 0.12 per contact and resets to 0 when a stage ends.
 	/// </summary>
 	private float alphaFadeIn;
 
@@ -138,6 +137,7 @@ public class smoothingTool : MonoBehaviour {
 			} else {
 				goldToothBlock_ShapeGO.SetActive (false);
 				alphaFadeOut = 1f;
+				alphaFadeIn = 0f;
 
 				// Changing the tag moves the tool to stage two. The tags must exist in the
 				// project's tag list, or the assignment throws.
@@ -172,6 +172,7 @@ public class smoothingTool : MonoBehaviour {
 			} else {
 				goldToothBlock_Shape2GO.SetActive (false);
 				alphaFadeOut = 1f;
+				alphaFadeIn = 0f;
 				tag = "3";
 				if (isToolCount == false) {
 					isToolCount = true;

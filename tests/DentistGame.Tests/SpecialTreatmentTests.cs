@@ -255,6 +255,8 @@ public class SpecialTreatmentTests : SceneTest {
 				Assert.Equal (before, look ());
 			}
 			Assert.Equal ("" + (s + 1), g.smooth.tag);
+			Rub (g.smooth, g.smoothSpots [s], 1);
+			Assert.Equal (0.12f, g.blocks [s + 1].GetComponent<Image> ().color.a, 3);
 			Smooth (g, s);
 		}
 		Assert.True (g.smooth.goldShade1.activeSelf && g.polish.canMove);
