@@ -17,11 +17,6 @@ public class DentistPart1Tests : SceneTest {
 		mover = Make ("Moveable");
 	}
 
-	static GameObject Hidden (string name, GameObject parent = null) {
-		GameObject go = Make (name, parent);
-		go.SetActive (false);
-		return go;
-	}
 
 	static AudioClip Clip (string name) { return new AudioClip { name = name }; }
 

@@ -36,7 +36,7 @@ public class DentistPart2Tests : SceneTest {
 	}
 
 	// The dentist scene's manager; its tray holds a tool whose turn ends at 1 s, these tools, then After.
-	static GameplayMainManager Main (params Component[] tools) {
+	static GameplayMainManager DentistScene (params Component[] tools) {
 		MyConstants.CHARACTER_INT = 1;
 		var m = Make<GameplayMainManager> ("GameplayMain");
 		m.allCharacterParent = Make ("Characters").transform;
@@ -71,7 +71,7 @@ public class DentistPart2Tests : SceneTest {
 	[Fact]
 	public void D10_GumInjuryGelAndSixStitches () {
 		var first = Tool<FirstTool> ("FirstTool");
-		var m = Main (first);
+		var m = DentistScene (first);
 		first._tweenScale = first.GetComponent<TweenScale> ();
 		first._boxCollider2D = first.GetComponent<BoxCollider2D> ();
 		first.stationaryParet = m.trayParent;
@@ -130,7 +130,7 @@ public class DentistPart2Tests : SceneTest {
 	[Fact]
 	public void D11_TwoInjectionsWithPainFaceThenNextTool () {
 		var inj = Tool<InjectionTool> ("InjectionTool");
-		var m = Main (inj);
+		var m = DentistScene (inj);
 		inj.stationaryParent = m.trayParent;
 		inj.moveableParent = Make ("Moveable");
 		inj.finishParticle = Off (Make ("Finish"));
@@ -188,7 +188,7 @@ public class DentistPart2Tests : SceneTest {
 	public void D12_TwoHolesDrilledAndFilled (bool career) {
 		MyUtils.SetBool (MyConstants.CAREER_MODE, career);
 		var drill = Tool<TeethHoleRemoveTool> ("Drill");
-		var m = Main (drill);
+		var m = DentistScene (drill);
 		drill.stationaryParent = m.trayParent;
 		drill.moveableParent = Make ("Moveable");
 		drill.moveableSprite = new [] { new Sprite (), new Sprite () };
@@ -270,7 +270,7 @@ public class DentistPart2Tests : SceneTest {
 	public void D14_MicroscopeTongueViewFourGerms (bool career) {
 		MyUtils.SetBool (MyConstants.CAREER_MODE, career);
 		var scope = Tool<MicroscopeTool> ("Microscope");
-		var m = Main (scope);
+		var m = DentistScene (scope);
 		scope.stationaryParent = m.trayParent;
 		scope.moveableParent = Make ("Moveable");
 		scope.hint = Make ("Hint");
@@ -307,7 +307,7 @@ public class DentistPart2Tests : SceneTest {
 	[Fact]
 	public void D15_TeethPuzzleEightPiecesThenBar3 () {
 		var tool = Tool<TeethPuzzleTool> ("TeethPuzzleTool");
-		var m = Main (tool);
+		var m = DentistScene (tool);
 		tool.stationaryParent = m.trayParent;
 		tool.moveableParent = Make ("Moveable");
 		tool.hint = Make ("Hint");
@@ -354,7 +354,7 @@ public class DentistPart2Tests : SceneTest {
 	public void D16_BracesCreamTwiceBracesTwiceTeethStraighten () {
 		var cream = Tool<BracesCreamTool> ("BracesCreamTool");
 		var braces = Tool<BracesTool> ("BracesTool");
-		var m = Main (cream, braces);
+		var m = DentistScene (cream, braces);
 		cream.stationaryParent = braces.stationaryParent = m.trayParent;
 		cream.moveableParent = braces.moveableParent = Make ("Moveable");
 		cream.finishParticle = braces.finishParticle = Off (Make ("Finish"));
@@ -407,7 +407,7 @@ public class DentistPart2Tests : SceneTest {
 	[InlineData (true)]
 	public void D17_ToothPutBackInPlace (bool career) {
 		MyUtils.SetBool (MyConstants.CAREER_MODE, career);
-		var m = Main ();
+		var m = DentistScene ();
 		var place = Spot ("ToothPlace", "TeethAttach", 300, 300, null, typeof (Image), typeof (TeethAttach));
 		place.GetComponent<Image> ().enabled = false;
 		var attach = place.GetComponent<TeethAttach> ();

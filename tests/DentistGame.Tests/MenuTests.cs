@@ -5,10 +5,8 @@ public class MenuTests : SceneTest {
 
 	MainMenu MainMenuScene () {
 		var menu = Make<MainMenu> ("MainMenu");
-		menu.loadingGO = Make ("Loading");
-		menu.loadingGO.SetActive (false);
-		menu.careerModePopup = Make ("CareerPopup");
-		menu.careerModePopup.SetActive (false);
+		menu.loadingGO = Hidden ("Loading");
+		menu.careerModePopup = Hidden ("CareerPopup");
 		menu.Chars = new [] { Make ("Char1"), Make ("Char2") };
 		menu.logo = new [] { Make ("Logo0"), Make ("Logo1"), Make ("Logo2") };
 		menu.sideButtons = new [] { Make ("Side0"), Make ("Side1") };

@@ -14,11 +14,6 @@ public class MiniGameTests : SceneTest {
 	MiniGame4Manager m4;
 	Tablet tablet;
 
-	static GameObject Hidden (string name, GameObject parent = null) {
-		var go = Make (name, parent);
-		go.SetActive (false);
-		return go;
-	}
 
 	// A prefab: kept under an inactive holder, as an asset is out of the scene.
 	GameObject Prefab (string name, string tag, params Type[] types) {

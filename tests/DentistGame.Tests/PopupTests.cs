@@ -26,11 +26,6 @@ public class PopupTests : SceneTest {
 		return menu;
 	}
 
-	static GameObject Hidden (string name, GameObject parent = null) {
-		GameObject go = Make (name, parent);
-		go.SetActive (false);
-		return go;
-	}
 
 	static bool Locked (GameObject level) { return level.transform.GetChild (0).gameObject.activeSelf; }
 

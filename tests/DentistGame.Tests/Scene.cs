@@ -30,6 +30,13 @@ public abstract class SceneTest {
 		return Make (name, parent, typeof (T)).GetComponent<T> ();
 	}
 
+	/// <summary>An inactive object, as a scene holds a hidden popup.</summary>
+	protected static GameObject Hidden (string name, GameObject parent = null) {
+		GameObject go = Make (name, parent);
+		go.SetActive (false);
+		return go;
+	}
+
 	protected static bool Logged (string line) { return Host.Log.Contains (line); }
 	protected static string Scene { get { return Application.loadedLevelName; } }
 }
