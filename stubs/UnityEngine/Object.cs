@@ -121,7 +121,7 @@ namespace UnityEngine {
 		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage (methodName, null, options); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options) {
 			bool received = false;
-			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour> ().ToArray ())
+			if (activeInHierarchy) foreach (MonoBehaviour mb in components.OfType<MonoBehaviour> ().ToArray ())
 				if (mb && Host.CallMessage (mb, methodName, value, true)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
