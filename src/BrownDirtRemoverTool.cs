@@ -69,7 +69,7 @@ public class BrownDirtRemoverTool : MonoBehaviour
         if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             isAnimate = false;
-            StopCoroutine(ToolAnimationE());
+            StopCoroutine("ToolAnimationE");
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(0.5f, 0.5f);
             iTween.MoveTo(gameObject, iTween.Hash("position", stationartyPos, "time", MyConstants.moveBackSpeedMain, "islocal", true, "easetype", iTween.EaseType.linear));
@@ -117,7 +117,7 @@ public class BrownDirtRemoverTool : MonoBehaviour
             transform.localScale = new Vector3(1, 1, 1);
             hintParent.SetActive(true);
             isAnimate = true;
-            StartCoroutine(ToolAnimationE());
+            StartCoroutine("ToolAnimationE");
             isBegin = true;
             _gameplayMainManager.ZoomInMouth();
         }

@@ -246,6 +246,10 @@ public class DentistPart1Tests : SceneTest {
 		Dentist (career, tool, next);
 		Host.Run (1.1f);
 		At (0, 0, tool.ObjectBeginDrag);
+		At (0, 0, tool.ObjectPointerUp);
+		Host.Run (1f);
+		Assert.Equal ("Gameplay/Tray/6", tool.GetComponent<Image> ().sprite.name);
+		At (0, 0, tool.ObjectBeginDrag);
 		foreach (BrownDirtCollider stain in stains) {
 			At (stain.transform.position.x, stain.transform.position.y, tool.ObjectDrag);
 			Host.Run (1f);
