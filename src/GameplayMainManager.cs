@@ -7,7 +7,7 @@ public class GameplayMainManager : Singleton<GameplayMainManager>
 {
     AdsController _adsController;
     SoundController _soundController;
-    public int currentSelectedTool = 1;
+    public int currentSelectedTool = -1;
     public GameObject greenOxygen;
     public GameObject[] bottomTools;
     public GameObject mouthWaterGO;

@@ -67,7 +67,6 @@ public class DentistPart1Tests : SceneTest {
 		MyUtils.SetBool (MyConstants.CAREER_MODE, career);
 		MyConstants.CHARACTER_INT = 2;
 		gm = Make<GameplayMainManager> ("Manager");
-		gm.currentSelectedTool = -1;
 		gm.bottomTools = bottom.Select (c => c.gameObject).ToArray ();
 		gm.allCharacterParent = Make ("Characters").transform;
 		for (int i = 1; i <= 4; i++) Hidden ("Character" + i, gm.allCharacterParent.gameObject);

@@ -267,7 +267,6 @@ public class SpecialTreatmentTests : SceneTest {
 	GameplayMainManager Dentist (GameObject firstTool) {
 		MyConstants.CHARACTER_INT = 1;
 		var man = Make<GameplayMainManager> ("GameplayMainManager");
-		man.currentSelectedTool = -1;
 		man.allCharacterParent = Make ("Characters").transform;
 		Off (Make ("Character1", man.allCharacterParent.gameObject));
 		man.greenOxygen = Make ("GreenOxygen");
