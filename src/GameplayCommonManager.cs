@@ -98,11 +98,12 @@ public class GameplayCommonManager : MonoBehaviour {
 		// the front and starts its pulse.
 		bottomBarTools [processedTool].GetComponent<TweenScale> ().enabled = false;
 		processedTool += 1;
-		bottomBarTools [processedTool].transform.SetAsLastSibling ();
-		bottomBarTools [processedTool].GetComponent<TweenScale> ().enabled = true;
 		if (processedTool > 4) {
 			GamePlayEnd ();
+			return;
 		}
+		bottomBarTools [processedTool].transform.SetAsLastSibling ();
+		bottomBarTools [processedTool].GetComponent<TweenScale> ().enabled = true;
 	}
 
 	void GamePlayEnd(){

@@ -188,9 +188,9 @@ public class SelectionCheckupTests : SceneTest {
 		checkup.careerDetailPopup.SetActive (false);
 		tray = Make ("Tray");
 		tray.transform.position = new Vector3 (0, -300, 0);
-		// NextTool reads the entries 1 to 5: the four tools in their turns, then the one after.
-		checkup.bottomBarTools = new GameObject [6];
-		for (int n = 0; n < 6; n++) checkup.bottomBarTools [n] = Pulse (Make ("BarTool" + n, tray), n == 1);
+		// The bottom bar's entries 1 to 4 are the four tools in their turns.
+		checkup.bottomBarTools = new GameObject [5];
+		for (int n = 0; n < 5; n++) checkup.bottomBarTools [n] = Pulse (Make ("BarTool" + n, tray), n == 1);
 		return checkup;
 	}
 
@@ -271,7 +271,7 @@ public class SelectionCheckupTests : SceneTest {
 		checkup.NextTool ();
 		Assert.False (checkup.bottomBarTools [1].GetComponent<TweenScale> ().enabled);
 		Assert.True (checkup.bottomBarTools [2].GetComponent<TweenScale> ().enabled);
-		Assert.Equal (5, checkup.bottomBarTools [2].transform.GetSiblingIndex ());
+		Assert.Equal (4, checkup.bottomBarTools [2].transform.GetSiblingIndex ());
 		for (int n = 2; n <= 4; n++) checkup.NextTool ();
 		Host.Run (1.9f);
 		Assert.Equal ("", Scene);
