@@ -206,10 +206,12 @@ public class smoothingTool : MonoBehaviour {
 					isToolCount = true;
 					hints [toolCount].GetComponent<hintItem> ().isDone = true;
 					hints [toolCount].GetComponent<Image> ().enabled = false;
-					// Stage three leaves toolCount and the tag unchanged. It hands over to
-					// polishing by enabling the polish tool's movement, scale tween and collider.
+					// Stage three leaves the tag unchanged; counting it keeps the tool on its tray.
+					// It hands over to polishing by enabling the polish tool's movement, scale
+					// tween and collider.
 					toolScale.enabled = false;
 					StartCoroutine (IE_SmoothingToolReturn ());
+					toolCount++;
 
 					goldShade1.SetActive (true);
 

@@ -260,6 +260,7 @@ public class SpecialTreatmentTests : SceneTest {
 			Smooth (g, s);
 		}
 		Assert.True (g.smooth.goldShade1.activeSelf && g.polish.canMove);
+		Assert.False (g.smooth.canMove);
 	}
 
 	// ---- the dentist scene around the special treatments ----
