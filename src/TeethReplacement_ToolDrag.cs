@@ -81,8 +81,8 @@ public class TeethReplacement_ToolDrag : MonoBehaviour
                 hints[h].SetActive(false);
             }
             iTween.MoveTo(gameObject, iTween.Hash("position", retPos, "speed", 1000, "islocal", true, "easetype", iTween.EaseType.linear));
-            StartCoroutine(reset());
         }
+        StartCoroutine(reset());
     }
     public void MoveBack()
     {

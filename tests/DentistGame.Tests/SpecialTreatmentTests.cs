@@ -463,8 +463,10 @@ public class SpecialTreatmentTests : SceneTest {
 			Assert.Equal (3, r.mg.counter);
 			Assert.Equal ("move", tools [3].tag);
 			MouseDrag (tools [3], r.plants [i]);
+			tools [3].GetComponent<TeethReplacement_ToolDrag> ().OnMouseUp ();
 			Host.Run (1.5f);
 			Assert.Equal (1, r.plants [i].transform.childCount);
+			Assert.True (tools [3].GetComponent<Image> ().raycastTarget);
 		}
 		Host.Run (2f);
 		Assert.Equal (4, r.mg.counter);
