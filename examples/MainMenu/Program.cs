@@ -17,7 +17,10 @@ static class Program {
 	static void Main () {
 		Host.Reset ();
 		Make ("Main Camera", Vector3.zero, typeof (Camera)).tag = "MainCamera";
-		Make ("SoundController", Vector3.zero, typeof (SoundController));
+		var sound = Make ("SoundController", Vector3.zero, typeof (SoundController)).GetComponent<SoundController> ();
+		sound.bgMusic = Resources.Load<AudioClip> ("Sounds/bg-music");
+		sound.popupWoosh = Resources.Load<AudioClip> ("Sounds/popup-woosh");
+		sound.buttonTap_1 = Resources.Load<AudioClip> ("Sounds/button-tap");
 		Make ("AdsController", Vector3.zero, typeof (AdsController));
 		Make ("Fade", Vector3.zero, typeof (Image), typeof (Fade));
 
