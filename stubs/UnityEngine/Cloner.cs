@@ -1,7 +1,7 @@
 /*
  * Engine stand-in (not the engine): what Instantiate does. It copies the whole object tree with
- * its components and their serialized field values (public or [SerializeField] fields of the
- * scripts, every field of the engine's own components); references to objects inside the copied
+ * its components and their serialized field values (public fields of the scripts, every field
+ * of the engine's own components); references to objects inside the copied
  * tree point at the copies. The copy wakes (Awake, OnEnable) once it is whole.
  */
 using System;
@@ -12,21 +12,15 @@ using System.Reflection;
 namespace UnityEngine {
 
 	static class Cloner {
-		internal static Object Clone (Object original, Transform parent, bool world, Vector3 position, Quaternion rotation) {
+		internal static Object Clone (Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object> (ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree (source, map);
 			foreach (var pair in map)
 				if (pair.Key is Component) CopyFields (pair.Key, pair.Value, map);
 			root.name = source.name + "(Clone)";
-			if (parent) {
-				root.transform._parent = parent;
-				parent.children.Add (root.transform);
-			}
-			if (world) {
-				root.transform.position = position;
-				root.transform.rotation = rotation;
-			}
+			root.transform.position = position;
+			root.transform.rotation = rotation;
 			root.active = source.active;
 			if (root.activeInHierarchy) Host.ActivationChanged (root, true);
 			return map [original];
@@ -58,7 +52,7 @@ namespace UnityEngine {
 				bool engine = t.Namespace != null && t.Namespace.StartsWith ("UnityEngine");
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsDefined (typeof (NonSerializedAttribute)) || f.IsInitOnly) continue;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null) continue;
+					if (!engine && !f.IsPublic) continue;
 					f.SetValue (copy, Remap (f.GetValue (source), map));
 				}
 			}

@@ -30,14 +30,10 @@ namespace UnityEngine {
 		public Vector3 WorldToViewportPoint (Vector3 p) { Vector3 s = WorldToScreenPoint (p); return new Vector3 (s.x / Screen.width, s.y / Screen.height, s.z); }
 	}
 
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float gravityScale = 1f;
-		public bool simulated = true;
-		public RigidbodyType2D bodyType;
-		public bool isKinematic { get { return bodyType != RigidbodyType2D.Dynamic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
+		public bool isKinematic;
 	}
 
 	public abstract class Collider2D : Behaviour {
@@ -64,7 +60,7 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider2D : Collider2D {
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2 (1, 1);
 		internal override Vector2 halfExtents { get { Vector3 s = transform.lossyScale; return new Vector2 (Math.Abs (size.x * s.x) / 2, Math.Abs (size.y * s.y) / 2); } }
 	}
 
@@ -76,11 +72,9 @@ namespace UnityEngine {
 
 	public class Collision2D {
 		public Collider2D collider { get; private set; }
-		public Collider2D otherCollider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.GetComponent<Rigidbody2D> (); } }
-		internal Collision2D (Collider2D self, Collider2D other) { otherCollider = self; collider = other; }
+		internal Collision2D (Collider2D other) { collider = other; }
 	}
 
 	public class AudioClip : Object { }
@@ -88,8 +82,6 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
-		public bool mute;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play () { playing = true; Host.Print ("Sound: play " + (clip ? clip.name : "(none)") + (loop ? " (loop)" : "")); }
@@ -100,27 +92,15 @@ namespace UnityEngine {
 	/// <summary>Records the clips it is asked to play; there are no clips.</summary>
 	public class Animation : Behaviour {
 		public readonly List<string> played = new List<string> ();
-		public AnimationClip clip;
-		bool playing;
-		public bool isPlaying { get { return playing; } }
-		public bool Play () { playing = true; played.Add (clip ? clip.name : "default"); return true; }
-		public bool Play (string animation) { playing = true; played.Add (animation); return true; }
-		public void PlayQueued (string animation) { playing = true; played.Add (animation); }
-		public void Stop () { playing = false; }
+		public bool Play () { played.Add ("default"); return true; }
+		public bool Play (string animation) { played.Add (animation); return true; }
+		public void PlayQueued (string animation) { played.Add (animation); }
 	}
 
-	public class AnimationClip : Object { }
-
-	/// <summary>Records the triggers and values it is given; there is no state machine.</summary>
+	/// <summary>Records the triggers it is given; there is no state machine.</summary>
 	public class Animator : Behaviour {
 		public readonly List<string> triggers = new List<string> ();
-		public readonly Dictionary<string, object> parameters = new Dictionary<string, object> ();
-		public float speed = 1f;
 		public void SetTrigger (string name) { triggers.Add (name); }
-		public void SetBool (string name, bool value) { parameters [name] = value; }
-		public void SetInteger (string name, int value) { parameters [name] = value; }
-		public void SetFloat (string name, float value) { parameters [name] = value; }
-		public void Play (string stateName) { triggers.Add (stateName); }
 	}
 
 	public class ParticleSystem : Component {
@@ -132,7 +112,6 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		public bool enabled = true;
-		public int sortingOrder;
 	}
 
 	public class Sprite : Object { }
@@ -168,7 +147,6 @@ namespace UnityEngine.UI {
 	public class Image : Graphic {
 		public Sprite sprite;
 		public float fillAmount = 1f;
-		public bool preserveAspect;
 		public void SetNativeSize () { }
 	}
 
@@ -176,11 +154,7 @@ namespace UnityEngine.UI {
 		public string text = "";
 	}
 
-	public class Selectable : Behaviour {
-		public bool interactable = true;
-	}
-
-	public class Button : Selectable { }
+	public class Button : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems { class NamespaceHolder { } }

@@ -244,17 +244,15 @@ namespace UnityEngine {
 			if (!more || c.done) { c.done = true; coroutines.Remove (c); return; }
 			object y = c.routine.Current;
 			c.stepFrame = frame;
-			c.resumeAt = 0; c.realtimeWait = false;
-			if (y is WaitForSeconds) c.resumeAt = time + ((WaitForSeconds)y).seconds;
-			else if (y is WaitForSecondsRealtime) { c.realtimeWait = true; c.resumeAt = realtime + ((WaitForSecondsRealtime)y).seconds; }
-			else if (y is Coroutine) c.waitingOn = (Coroutine)y;
+			c.resumeAt = y is WaitForSeconds ? time + ((WaitForSeconds)y).seconds : 0;
+			if (y is Coroutine) c.waitingOn = (Coroutine)y;
 			else if (y is IEnumerator) c.waitingOn = StartCoroutine (c.owner, (IEnumerator)y, null);
 		}
 
 		static bool Ready (Coroutine c) {
 			if (c.waitingOn != null) return c.waitingOn.done;
 			if (frame <= c.stepFrame) return false;
-			return (c.realtimeWait ? realtime : time) + 1e-6 >= c.resumeAt;
+			return time + 1e-6 >= c.resumeAt;
 		}
 
 		static void RunCoroutines () {
@@ -303,7 +301,7 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.ToArray ()) {
 				if (!go || !go.activeInHierarchy) continue;
 				var body = go.GetComponent<Rigidbody2D> ();
-				if (body == null || body.isKinematic || !body.simulated) continue;
+				if (body == null || body.isKinematic) continue;
 				body.velocity = body.velocity + new Vector2 (0, -9.81f * body.gravityScale * deltaTime);
 				go.transform.position = go.transform.position + (Vector3)(body.velocity * deltaTime);
 			}
@@ -326,7 +324,7 @@ namespace UnityEngine {
 
 		static void Deliver (Collider2D self, Collider2D other, bool trigger, string phase) {
 			if (self.destroyed || self.gameObject.destroyed) return;
-			object arg = trigger ? (object)other : new Collision2D (self, other);
+			object arg = trigger ? (object)other : new Collision2D (other);
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
 			foreach (MonoBehaviour mb in self.gameObject.components.OfType<MonoBehaviour> ().ToArray ())
 				if (!mb.destroyed && mb.awoken) CallMessage (mb, message, arg, false);

@@ -9,8 +9,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2 (0, 0); } }
-		public static Vector2 one { get { return new Vector2 (1, 1); } }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
@@ -45,8 +43,6 @@ namespace UnityEngine {
 		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return LerpUnclamped (a, b, t); }
-		public static Vector3 LerpUnclamped (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 
 		/// <summary>Critically damped spring towards target, as Unity's SmoothDamp.</summary>
 		public static Vector3 SmoothDamp (Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime) {
@@ -69,7 +65,6 @@ namespace UnityEngine {
 		public float x, y, z, w;
 		public Vector4 (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Vector4 one { get { return new Vector4 (1, 1, 1, 1); } }
-		public static Vector4 zero { get { return new Vector4 (0, 0, 0, 0); } }
 	}
 
 	/// <summary>Holds Euler angles only: the stand-in never rotates vectors.</summary>
@@ -93,8 +88,6 @@ namespace UnityEngine {
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0, 1); } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 		public static Color red { get { return new Color (1, 0, 0, 1); } }
 		public static Color green { get { return new Color (0, 1, 0, 1); } }
 		public static Color blue { get { return new Color (0, 0, 1, 1); } }
@@ -117,20 +110,12 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float PI = (float)Math.PI;
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static int Abs (int i) { return Math.Abs (i); }
 		public static float Clamp01 (float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
-		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
-		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
 	}
 
 	public static class Random {
@@ -140,6 +125,5 @@ namespace UnityEngine {
 		public static int Range (int min, int max) { return max <= min ? min : _random.Next (min, max); }
 		/// <summary>Max included.</summary>
 		public static float Range (float min, float max) { return min + (float)_random.NextDouble () * (max - min); }
-		public static float value { get { return (float)_random.NextDouble (); } }
 	}
 }

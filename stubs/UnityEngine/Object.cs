@@ -28,10 +28,7 @@ namespace UnityEngine {
 		public override int GetHashCode () { return base.GetHashCode (); }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 
-		public static T Instantiate<T> (T original) where T : Object { return (T)Cloner.Clone (original, null, false, Vector3.zero, Quaternion.identity); }
-		public static T Instantiate<T> (T original, Transform parent) where T : Object { return (T)Cloner.Clone (original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone (original, null, true, position, rotation); }
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone (original, parent, true, position, rotation); }
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone (original, position, rotation); }
 
 		public static void Destroy (Object obj) { Destroy (obj, 0f); }
 		public static void Destroy (Object obj, float t) { if (obj) Host.ScheduleDestroy (obj, t); }
@@ -42,7 +39,6 @@ namespace UnityEngine {
 		}
 		public static T FindObjectOfType<T> () where T : Object { return (T)FindObjectOfType (typeof (T)); }
 		public static Object FindObjectOfType (Type type) { return FindObjectsOfType (type).FirstOrDefault (); }
-		public static T[] FindObjectsOfType<T> () where T : Object { return FindObjectsOfType (typeof (T)).Cast<T> ().ToArray (); }
 		public static Object[] FindObjectsOfType (Type type) {
 			var found = new List<Object> ();
 			foreach (GameObject go in Host.objects.ToArray ()) {
@@ -54,8 +50,6 @@ namespace UnityEngine {
 			return found.ToArray ();
 		}
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object {
 		[NonSerialized] internal readonly List<Component> components = new List<Component> ();
@@ -103,7 +97,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T[] GetComponents<T> () { return components.Where (c => c is T && !c.destroyed).Cast<T> ().ToArray (); }
-		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T> ().FirstOrDefault (); }
 		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T> (false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) {
 			var list = new List<T> ();
@@ -116,14 +109,12 @@ namespace UnityEngine {
 			foreach (Transform child in t.children.ToArray ()) Collect (child, list, includeInactive);
 		}
 
-		public void SendMessage (string methodName) { SendMessage (methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string methodName, object value) { SendMessage (methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage (methodName, null, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) {
+		public void SendMessage (string methodName) { SendMessage (methodName, null); }
+		public void SendMessage (string methodName, object value) {
 			bool received = false;
 			if (activeInHierarchy) foreach (MonoBehaviour mb in components.OfType<MonoBehaviour> ().ToArray ())
 				if (mb && Host.CallMessage (mb, methodName, value, true)) received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -145,12 +136,10 @@ namespace UnityEngine {
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return go.GetComponent (type); }
 		public T[] GetComponents<T> () { return go.GetComponents<T> (); }
-		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return go.GetComponentsInChildren<T> (includeInactive); }
 		public void SendMessage (string methodName) { go.SendMessage (methodName); }
 		public void SendMessage (string methodName, object value) { go.SendMessage (methodName, value); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { go.SendMessage (methodName, value, options); }
 	}
 
 	public class Behaviour : Component {
@@ -186,7 +175,6 @@ namespace UnityEngine {
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Host.AddInvoke (this, methodName, time, repeatRate); }
 		public void CancelInvoke () { Host.invokes.RemoveAll (i => i.target == this); }
 		public void CancelInvoke (string methodName) { Host.invokes.RemoveAll (i => i.target == this && i.method == methodName); }
-		public bool IsInvoking (string methodName) { return Host.invokes.Any (i => i.target == this && i.method == methodName); }
 
 		public static void print (object message) { Debug.Log (message); }
 	}
@@ -238,8 +226,6 @@ namespace UnityEngine {
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public void Rotate (Vector3 eulers) { localRotation = Quaternion.Euler (localRotation.euler + eulers); }
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-		public void Translate (Vector3 translation) { position += translation; }
 
 		public int GetSiblingIndex () { return _parent == null ? 0 : _parent.children.IndexOf (this); }
 		public void SetSiblingIndex (int index) {
@@ -249,12 +235,9 @@ namespace UnityEngine {
 		}
 		public void SetAsLastSibling () { SetSiblingIndex (int.MaxValue); }
 		public void SetAsFirstSibling () { SetSiblingIndex (0); }
-		public Transform Find (string n) { return children.FirstOrDefault (c => c.name == n); }
 	}
 
 	public class RectTransform : Transform {
 		public Vector2 pivot = new Vector2 (0.5f, 0.5f);
-		public Vector2 sizeDelta = new Vector2 (100, 100);
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3 (value.x, value.y, localPosition.z); } }
 	}
 }

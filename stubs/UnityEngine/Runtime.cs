@@ -13,10 +13,7 @@ namespace UnityEngine {
 		public static float time { get { return (float)Host.time; } }
 		public static float deltaTime { get { return Host.deltaTime; } }
 		public static float unscaledDeltaTime { get { return Host.unscaledDeltaTime; } }
-		public static float fixedDeltaTime { get { return Host.deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)Host.realtime; } }
-		public static float unscaledTime { get { return (float)Host.realtime; } }
-		public static int frameCount { get { return Host.frame; } }
 		public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = value; } }
 	}
 
@@ -56,7 +53,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) { Host.Print (message == null ? "Null" : message.ToString ()); }
-		public static void LogWarning (object message) { Host.Print ("Warning: " + message); }
 		public static void LogError (object message) { Host.Print ("Error: " + message); }
 	}
 
@@ -65,14 +61,8 @@ namespace UnityEngine {
 		public static int GetInt (string key) { return GetInt (key, 0); }
 		public static int GetInt (string key, int defaultValue) { object v; return values.TryGetValue (key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt (string key, int value) { values [key] = value; }
-		public static float GetFloat (string key, float defaultValue = 0f) { object v; return values.TryGetValue (key, out v) && v is float ? (float)v : defaultValue; }
-		public static void SetFloat (string key, float value) { values [key] = value; }
-		public static string GetString (string key, string defaultValue = "") { object v; return values.TryGetValue (key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetString (string key, string value) { values [key] = value; }
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
-		public static void DeleteKey (string key) { values.Remove (key); }
 		public static void DeleteAll () { values.Clear (); }
-		public static void Save () { }
 	}
 
 	public static class Resources {
@@ -97,7 +87,7 @@ namespace UnityEngine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string methodName;
-		internal bool done, realtimeWait;
+		internal bool done;
 		internal int stepFrame;
 		internal double resumeAt;
 		internal Coroutine waitingOn;
@@ -108,22 +98,11 @@ namespace UnityEngine {
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForSecondsRealtime : YieldInstruction {
-		internal readonly float seconds;
-		public WaitForSecondsRealtime (float time) { seconds = time; }
-	}
-
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get { return Host.pendingScene == null; } }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
-	[AttributeUsage (AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute (string header) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute (string tooltip) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute () { } public SpaceAttribute (float height) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute (float min, float max) { } }
 	[AttributeUsage (AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage (AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu (string menuName) { } }
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
