@@ -11,7 +11,6 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public Rect rect = new Rect (0, 0, 1, 1);
 
 		public static Camera main {

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public override bool Equals (object o) { return o is Vector2 && this == (Vector2)o; }
@@ -40,8 +39,7 @@ namespace UnityEngine {
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
+		public static float Distance (Vector3 a, Vector3 b) { return (float)Math.Sqrt ((a - b).sqrMagnitude); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		/// <summary>Critically damped spring towards target, as Unity's SmoothDamp.</summary>

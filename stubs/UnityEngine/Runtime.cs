@@ -69,7 +69,6 @@ namespace UnityEngine {
 		internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object> ();
 		/// <summary>A blank placeholder named by the path, the same one for each path and type.</summary>
 		public static T Load<T> (string path) where T : Object { return (T)Load (path, typeof (T)); }
-		public static Object Load (string path) { return Load (path, typeof (Object)); }
 		public static Object Load (string path, Type type) {
 			Object asset;
 			string key = type.FullName + ":" + path;
@@ -98,10 +97,7 @@ namespace UnityEngine {
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
-	public class AsyncOperation : YieldInstruction {
-		public bool isDone { get { return Host.pendingScene == null; } }
-		public bool allowSceneActivation { get; set; } = true;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	[AttributeUsage (AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage (AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu (string menuName) { } }

@@ -44,9 +44,6 @@ public class MenuTests : SceneTest {
 		Assert.False (Logged ("Ad: LOADING_1"));
 		Host.Run (1f);
 		Assert.True (Logged ("Ad: LOADING_1"));
-		Host.Run (1.8f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.2f);
-		Assert.Equal ("SelectionScreen", Scene);
+		LoadsAfter (1.8f, 0.2f, "SelectionScreen");
 	}
 }

@@ -371,10 +371,7 @@ public class MiniGameTests : SceneTest {
 		popup.Yes_ContinueCareer ();
 		Assert.Equal (4, MyUtils.GetInt (MyConstants.CAREER_MODE_LEVEL));
 		Assert.Equal (4, MyUtils.GetInt (MyConstants.CAREER_MODE_SELECTED_LEVEL));
-		Host.Run (1.9f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.3f);
-		Assert.Equal ("GameplayCareerMode_4", Scene);
+		LoadsAfter (1.9f, 0.3f, "GameplayCareerMode_4");
 	}
 
 	[Theory]

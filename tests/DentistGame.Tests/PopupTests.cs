@@ -46,10 +46,7 @@ public class PopupTests : SceneTest {
 		Assert.Same (career.highestCareerLevelHighlight, career.careerModes [1].GetComponent<Image> ().sprite);
 		career.SelectCareerModeLevel (2);
 		Assert.Equal (2, MyUtils.GetInt (MyConstants.CAREER_MODE_SELECTED_LEVEL));
-		Host.Run (3.9f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.2f);
-		Assert.Equal ("SelectionScreen", Scene);
+		LoadsAfter (3.9f, 0.2f, "SelectionScreen");
 	}
 
 	[Fact]
@@ -178,10 +175,7 @@ public class PopupTests : SceneTest {
 		old.PlayButtonMethod ();
 		Host.Run (1.55f);
 		Assert.True (old.loadingGO.activeSelf);
-		Host.Run (0.9f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.1f);
-		Assert.Equal ("SelectionScreen", Scene);
+		LoadsAfter (0.9f, 0.1f, "SelectionScreen");
 		Assert.True (Logged ("Chartboost: cache interstitial Default"));
 		Assert.DoesNotContain (Host.Log, l => l.StartsWith ("Chartboost: show") || l.StartsWith ("Error"));
 	}
@@ -192,10 +186,7 @@ public class PopupTests : SceneTest {
 		Host.Frame ();
 		old.MiniGamesGames ();
 		Assert.Equal (3, MyUtils.GetInt (MyConstants.SELECTED_CHARACTER));
-		Host.Run (2.45f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.1f);
-		Assert.Equal ("MiniGameSelection", Scene);
+		LoadsAfter (2.45f, 0.1f, "MiniGameSelection");
 	}
 
 	Exit ExitScene (bool isMainMenu) {
@@ -331,10 +322,7 @@ public class PopupTests : SceneTest {
 		Assert.Equal (Vector3.zero, sw.popup.transform.localScale);
 		sw.OpenPopUp ();
 		sw.Yes ();
-		Host.Run (1.25f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.1f);
-		Assert.Equal ("MainMenu", Scene);
+		LoadsAfter (1.25f, 0.1f, "MainMenu");
 	}
 
 	[Fact]
@@ -354,10 +342,7 @@ public class PopupTests : SceneTest {
 		Assert.False (parent.activeSelf);
 		parent.SetActive (true);
 		pp.PlayButton ("MiniGame2");
-		Host.Run (1.45f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.1f);
-		Assert.Equal ("MiniGame2", Scene);
+		LoadsAfter (1.45f, 0.1f, "MiniGame2");
 
 		var list = Make<MiniGameSelectionManager> ("MiniGames");
 		Host.Frame ();

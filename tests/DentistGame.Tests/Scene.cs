@@ -37,6 +37,14 @@ public abstract class SceneTest {
 		return go;
 	}
 
+	/// <summary>No scene has loaded after seconds; the named one has, margin later.</summary>
+	protected static void LoadsAfter (float seconds, float margin, string scene) {
+		Host.Run (seconds);
+		Assert.Equal ("", Scene);
+		Host.Run (margin);
+		Assert.Equal (scene, Scene);
+	}
+
 	protected static bool Logged (string line) { return Host.Log.Contains (line); }
 	protected static string Scene { get { return Application.loadedLevelName; } }
 }

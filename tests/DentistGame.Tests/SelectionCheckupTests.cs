@@ -166,10 +166,7 @@ public class SelectionCheckupTests : SceneTest {
 		Assert.Equal (3, MyConstants.CHARACTER_INT);
 		manager.LoadGameplay ();
 		Assert.True (Logged ("Ad: SHOW_ADMOB_INTERSTITIAL") && manager.loadingGO.activeSelf);
-		Host.Run (2.9f);
-		Assert.Equal ("", Scene);
-		Host.Run (0.2f);
-		Assert.Equal ("GameplayCommon", Scene);
+		LoadsAfter (2.9f, 0.2f, "GameplayCommon");
 	}
 
 	// ---- checkup scene ----
