@@ -163,6 +163,8 @@ public class OxygenMaskTool : MonoBehaviour {
 		// Swaps to the tray sprite and resizes the image to that sprite's native pixel size.
 		imgOfTool.sprite = spriteOfStationaryTool;
 		imgOfTool.SetNativeSize ();
+		imgOfTool.enabled = true;
+		movingTool.SetActive (false);
 		_boxCollider2D.enabled = false;
 		// Waits for the move back before stopping the pulse and advancing to step 2.
 		yield return new WaitForSeconds (MyConstants.moveBackSpeed);

@@ -161,6 +161,8 @@ public class TemperatureTool : MonoBehaviour
         iTween.MoveTo(gameObject, iTween.Hash("position", stationartyPos, "time", MyConstants.moveBackSpeed, "islocal", true, "easetype", iTween.EaseType.linear));
         imgOfTool.sprite = spriteOfStationaryTool;
         imgOfTool.SetNativeSize();
+        imgOfTool.enabled = true;
+        movingTool.SetActive(false);
         _boxCollider2D.enabled = false;
         yield return new WaitForSeconds(MyConstants.moveBackSpeed);
         iTween.MoveTo(temperatureMachine.gameObject, iTween.Hash("position", new Vector3(-771, -53, 0), "time", 1, "islocal", true));

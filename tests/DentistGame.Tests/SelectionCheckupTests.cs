@@ -237,6 +237,9 @@ public class SelectionCheckupTests : SceneTest {
 	void AssertInTray (MonoBehaviour tool, int step) {
 		Assert.Same (tray.transform, tool.transform.parent);
 		Assert.Equal (new Vector3 (200 * step - 500, 0, 0), tool.transform.localPosition);
+		// Back on the tray, the tool shows its own image, not the one it had while carried.
+		Assert.True (tool.GetComponent<Image> ().enabled);
+		Assert.False (((GameObject) tool.GetType ().GetField ("movingTool").GetValue (tool)).activeSelf);
 	}
 
 	[Fact]
@@ -428,7 +431,6 @@ public class SelectionCheckupTests : SceneTest {
 		Host.Run (0.5f);
 		AssertInTray (tool, step);
 		Assert.True (tool.GetComponent<TweenScale> ().enabled);
-		Assert.True (tool.GetComponent<Image> ().enabled);
 		Assert.Equal (step, checkup.processedTool);
 	}
 }
