@@ -159,6 +159,7 @@ public class BracesTool : MonoBehaviour
             canMove = true;
             GetComponent<Image>().raycastTarget = true;
             _tweenScaleOfTool.enabled = true;
+            GameplayMainManager.Instance.enableSideToolRaycasts();
         }
     }
 

@@ -173,6 +173,7 @@ public class HeartTool : MonoBehaviour {
 		// this one is back.
 		yield return new WaitForSeconds (MyConstants.moveBackSpeed);
 		iTween.MoveTo (heartMachine.gameObject, iTween.Hash ("x", -450, "time", 0.3f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
+		yield return new WaitForSeconds (0.3f);
 		heartMachine.SetActive (false);
 		_tweenScaleOfTool.enabled = false;
 		_gameplayCommonManager.NextTool ();

@@ -58,7 +58,7 @@ public class M3_HiddenObjects : MonoBehaviour
 	{
 
 		canDisappear = false;
-		StopCoroutine(DisAppearAnimationE());
+		StopCoroutine("DisAppearAnimationE");
 		iTween.Stop(gameObject, "move");
 		transform.localPosition = Vector3.zero;
 		yield return new WaitForSeconds(animTime/6);
@@ -100,7 +100,7 @@ public class M3_HiddenObjects : MonoBehaviour
         {
             yield return new WaitForSeconds(0.2f);
         }
-		StartCoroutine(DisAppearAnimationE());
+		StartCoroutine("DisAppearAnimationE");
 	}
 
 	IEnumerator DisAppearAnimationE()

@@ -34,7 +34,7 @@ public class MainmenuManager : MonoBehaviour
         hasAd = false;     
         FlurryAnalyticsCheck.StartFlurry("Mainmenu");
         _soundController = FindObjectOfType<SoundController>();
-        StartCoroutine(PopAnimE());
+        StartCoroutine("PopAnimE");
         _fade = FindObjectOfType<Fade>();
         callAds();
         StartCoroutine(LaserAnimE());
@@ -79,7 +79,7 @@ public class MainmenuManager : MonoBehaviour
     {
         btnGO = playBtnGO;
         isAnim = false;
-        StopCoroutine(PopAnimE());
+        StopCoroutine("PopAnimE");
         playBtnGO.transform.localScale = Vector3.one;
         StartCoroutine(ButtonClickAnimE());
         StartCoroutine(PlayE());

@@ -32,11 +32,10 @@ public class MoveTool : MonoBehaviour {
 			canBegin = false;
 			movingTool.SetActive (true);
 			GetComponent<Image>().enabled = false;
+			DestroyImmediate (GetComponent<iTween> ());
 			iTween.RotateTo (gameObject, iTween.Hash ("z", beginRot, "time", 0.5, "easetype", iTween.EaseType.easeOutBack));
 			gameObject.transform.parent.SetAsLastSibling ();
 			GetComponent<BoxCollider2D>().enabled = true;
-
-			DestroyImmediate (GetComponent<iTween> ());
 
 			if (!isFirstTime) {
 				ResetHints ();

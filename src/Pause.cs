@@ -40,7 +40,7 @@ public class Pause : MonoBehaviour {
         Exit.stopExitPopUp = true;
         pausePopupParent.SetActive(true);
         // The pop-up waits 0.1 s, grows over 0.2 s, and only then is time frozen.
-        StartCoroutine(PausePopupEnableDelay());
+        StartCoroutine("PausePopupEnableDelay");
         AdsController._instance.ON_PAUSE();
     }
 
@@ -57,6 +57,7 @@ public class Pause : MonoBehaviour {
     public void ResumeClick()
     {
         Exit.stopExitPopUp = false;
+        StopCoroutine("PausePopupEnableDelay");
         Time.timeScale = 1;
         iTween.ScaleTo(popup.gameObject, iTween.Hash("scale", Vector3.zero, "time", 0.2f, "islocal", true, "easetype", iTween.EaseType.linear, "ignoreTimeScale", true));
 

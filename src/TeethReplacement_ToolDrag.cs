@@ -38,7 +38,8 @@ public class TeethReplacement_ToolDrag : MonoBehaviour
     public void OnMouseDown()
     {
         GetComponent<CircleCollider2D>().enabled = true;
-        GetComponent<Image>().raycastTarget = false;
+        if (isCanvas)
+            GetComponent<Image>().raycastTarget = false;
         if (tag == "move")
         {
             begin = true;
@@ -108,7 +109,8 @@ public class TeethReplacement_ToolDrag : MonoBehaviour
     IEnumerator reset()
     {
         yield return new WaitForSeconds(0.7f);
-        GetComponent<Image>().raycastTarget = true;
+        if (isCanvas)
+            GetComponent<Image>().raycastTarget = true;
     }
 
 }

@@ -49,7 +49,7 @@ public class TeethReplacement_Tools_Manager_Script : MonoBehaviour
         TrayBack();
         Invoke("ToolClose", 0.2f);
         
-        if (counter <= tools.Length)
+        if (counter < tools.Length - 1)
         {
             Invoke("ToolEnter", 0.5f);
         }

@@ -16,6 +16,11 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases
 		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 	}
 
+	private void OnDestroy()
+	{
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
+	}
+
 	public void purchaseIAppItem()
 	{
 		GSSInAppPurchases.PurchaseItem("com.example.app.coin_pack1", this);

@@ -40,7 +40,7 @@ public class grinderTool : MonoBehaviour {
             movableImage.enabled = true;
             toolMovableImage.GetComponent<Image>().raycastTarget = false;
             toolStationaryImage.GetComponent<Image>().raycastTarget = false;
-            StartCoroutine(IE_RotorMotion());
+            StartCoroutine("IE_RotorMotion");
         }
     }
 
@@ -54,7 +54,7 @@ public class grinderTool : MonoBehaviour {
             iTween.MoveTo(gameObject, iTween.Hash("position", returningPos, "time", 0.3f, "islocal", true, "easetype", iTween.EaseType.easeOutBack));
             stationaryImage.enabled = true;
             movableImage.enabled = false;
-            StopCoroutine(IE_RotorMotion());
+            StopCoroutine("IE_RotorMotion");
             StartCoroutine(reset());
         }
     }

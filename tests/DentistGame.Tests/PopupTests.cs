@@ -293,6 +293,13 @@ public class PopupTests : SceneTest {
 		Assert.Equal (1f, Time.timeScale);
 		Host.Run (0.55f);
 		Assert.False (pause.pausePopupParent.activeSelf);
+		// Resumed before the popup has frozen time: time runs on and the popup hides.
+		pause.PauseClicked (button);
+		Host.Run (0.05f);
+		pause.ResumeClick ();
+		Host.Run (0.55f);
+		Assert.Equal (1f, Time.timeScale);
+		Assert.False (pause.pausePopupParent.activeSelf);
 		pause.PauseClicked (button);
 		Host.Run (0.4f);
 		Exit.stopAtLoading = false;

@@ -372,6 +372,7 @@ public class SelectionCheckupTests : SceneTest {
 		Assert.False (SoundController._instance._heartbeat.isPlaying);
 		Host.Run (2.5f);
 		AssertInTray (heart, 3);
+		Host.Run (0.35f);
 		Assert.False (heart.heartMachine.activeSelf);
 		Assert.Equal (4, checkup.processedTool);
 	}

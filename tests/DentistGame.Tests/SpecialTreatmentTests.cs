@@ -353,6 +353,13 @@ public class SpecialTreatmentTests : SceneTest {
 		Assert.True (c.panel.activeSelf);
 		Assert.False (c.man.greenOxygen.activeSelf);
 		Host.Run (0.5f);
+		// Picked up, a tool turns to its begin angle; let go, it goes back.
+		c.tools [0].beginRot = 30;
+		c.tools [0].BeingDrag ();
+		Host.Run (0.6f);
+		Assert.Equal (30f, c.tools [0].transform.localEulerAngles.z, 1);
+		c.tools [0].EndDrag ();
+		Host.Run (0.6f);
 		int[] toolOf = { 0, 1, 2, 2, 3, 4, 5 };
 		for (int i = 0; i < 7; i++) {
 			Assert.Equal (toolOf [i], c.tc.toolNo);
@@ -432,7 +439,17 @@ public class SpecialTreatmentTests : SceneTest {
 	public void R1_ToothReplacement () {
 		Replace r = ReplaceScene ();
 		GameObject[] tools = r.mg.tools;
+		// A tool drawn as a sprite, with no Image, is picked up and let go as well.
+		var sprite = Make ("SpriteTool", Make ("SpriteTray"), typeof (SpriteRenderer), typeof (CircleCollider2D), typeof (TeethReplacement_ToolDrag)).GetComponent<TeethReplacement_ToolDrag> ();
+		Off (Make ("Moving", sprite.gameObject));
+		sprite.hints = new GameObject[0];
+		sprite.tag = "move";
+		Host.Frame ();
+		sprite.OnMouseDown ();
+		Assert.False (sprite.GetComponent<SpriteRenderer> ().enabled);
+		sprite.OnMouseUp ();
 		Host.Run (1.1f);
+		Assert.True (sprite.GetComponent<SpriteRenderer> ().enabled);
 		MouseDrag (r.bottom.gameObject, r.opener);
 		Assert.True (r.panel.activeSelf);
 		Host.Run (1f);
