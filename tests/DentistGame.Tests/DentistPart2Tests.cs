@@ -9,8 +9,6 @@ public class DentistPart2Tests : SceneTest {
 	// The tool after ours on the tray: it answers NextTool's EnableTween.
 	class After : MonoBehaviour { public bool on; void EnableTween () { on = true; } }
 
-	static GameObject Off (GameObject go) { go.SetActive (false); return go; }
-
 	static GameObject At (GameObject go, float x, float y) { go.transform.localPosition = new Vector3 (x, y, 0); return go; }
 
 	// A draggable tool: image, pulse tween and a collider that is off until it is dragged.

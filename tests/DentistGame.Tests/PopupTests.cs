@@ -10,10 +10,8 @@ public class PopupTests : SceneTest {
 	MainMenu MenuWithCareer (int levels, out CareerModeSelection career) {
 		var menu = Make<MainMenu> ("MainMenu");
 		menu.Chars = menu.logo = menu.sideButtons = new GameObject[0];
-		menu.loadingGO = Make ("Loading");
-		menu.loadingGO.SetActive (false);
-		menu.careerModePopup = Make ("CareerPopup");
-		menu.careerModePopup.SetActive (false);
+		menu.loadingGO = Hidden ("Loading");
+		menu.careerModePopup = Hidden ("CareerPopup");
 		career = menu.careerModePopup.AddComponent<CareerModeSelection> ();
 		career.BG = Make<Image> ("BG", menu.careerModePopup);
 		career.popup = Make ("Popup", menu.careerModePopup);
@@ -137,8 +135,7 @@ public class PopupTests : SceneTest {
 	}
 
 	MainmenuManager OldMenu () {
-		var m = Make ("Menu");
-		m.SetActive (false);
+		var m = Hidden ("Menu");
 		var old = m.AddComponent<MainmenuManager> ();
 		old.playBtnGO = Make ("Play");
 		old.moreGameBtnGO = Make ("MoreGames");

@@ -37,6 +37,9 @@ public abstract class SceneTest {
 		return go;
 	}
 
+	/// <summary>The object made inactive, as a scene holds it.</summary>
+	protected static GameObject Off (GameObject go) { go.SetActive (false); return go; }
+
 	/// <summary>No scene has loaded after seconds; the named one has, margin later.</summary>
 	protected static void LoadsAfter (float seconds, float margin, string scene) {
 		Host.Run (seconds);

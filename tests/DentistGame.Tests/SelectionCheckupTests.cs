@@ -17,8 +17,7 @@ public class SelectionCheckupTests : SceneTest {
 		screen.mode = Make<Image> ("ModeTag");
 		screen.careerMode = Resources.Load<Sprite> ("career-tag");
 		screen.advancedMode = Resources.Load<Sprite> ("advanced-tag");
-		screen.loadingGO = Make ("Loading");
-		screen.loadingGO.SetActive (false);
+		screen.loadingGO = Hidden ("Loading");
 		return screen;
 	}
 
@@ -74,8 +73,7 @@ public class SelectionCheckupTests : SceneTest {
 		var manager = Make<SelectionManager> ("SelectionManager");
 		manager.characters = new GameObject [4];
 		for (int n = 0; n < 4; n++) {
-			manager.characters [n] = Make ("Character" + n);
-			manager.characters [n].SetActive (false);
+			manager.characters [n] = Hidden ("Character" + n);
 		}
 		manager.EmmaGO = manager.characters [0];
 		manager.MarrieGO = manager.characters [1];
@@ -84,12 +82,9 @@ public class SelectionCheckupTests : SceneTest {
 		manager.emmaMinigameGO = Make ("EmmaMiniGame");
 		manager.marrieMinigameGO = Make ("MarrieMiniGame");
 		manager.jasonMinigameGO = Make ("JasonMiniGame");
-		manager.emmaMiniPopUp = Make ("EmmaPopup");
-		manager.marrieMiniPopUp = Make ("MarriePopup");
-		manager.jasonMiniPopUp = Make ("JasonPopup");
-		manager.emmaMiniPopUp.SetActive (false);
-		manager.marrieMiniPopUp.SetActive (false);
-		manager.jasonMiniPopUp.SetActive (false);
+		manager.emmaMiniPopUp = Hidden ("EmmaPopup");
+		manager.marrieMiniPopUp = Hidden ("MarriePopup");
+		manager.jasonMiniPopUp = Hidden ("JasonPopup");
 		return manager;
 	}
 
@@ -143,10 +138,8 @@ public class SelectionCheckupTests : SceneTest {
 		manager.playerParent = Make ("Players");
 		manager.unlockImages = new [] { Make ("Lock1"), Make ("Lock2"), Make ("Lock3"), Make ("Lock4") };
 		manager._fade = Fade._instance;
-		manager.loadingGO = Make ("Loading");
-		manager.loadingGO.SetActive (false);
-		manager.GameplaySelection = Make ("GameplaySelection");
-		manager.GameplaySelection.SetActive (false);
+		manager.loadingGO = Hidden ("Loading");
+		manager.GameplaySelection = Hidden ("GameplaySelection");
 		Host.Frame ();
 		Assert.Equal (new [] { false, true, false, true }, System.Array.ConvertAll (manager.unlockImages, l => l.activeSelf));
 		float [] expected = { -800, -1600, -2400, -2400 };
@@ -181,8 +174,7 @@ public class SelectionCheckupTests : SceneTest {
 		checkup.character2 = Make ("Character2");
 		checkup.character3 = Make ("Character3");
 		checkup.character4 = Make ("Character4");
-		checkup.careerDetailPopup = Make ("CareerDetailPopup");
-		checkup.careerDetailPopup.SetActive (false);
+		checkup.careerDetailPopup = Hidden ("CareerDetailPopup");
 		tray = Make ("Tray");
 		tray.transform.position = new Vector3 (0, -300, 0);
 		// The bottom bar's entries 1 to 4 are the four tools in their turns.

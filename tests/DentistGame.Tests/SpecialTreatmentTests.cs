@@ -9,7 +9,6 @@ public class SpecialTreatmentTests : SceneTest {
 	// ---- what the scenes hold ----
 
 	static GameObject At (GameObject go, float x, float y) { go.transform.localPosition = new Vector3 (x, y, 0); return go; }
-	static GameObject Off (GameObject go) { go.SetActive (false); return go; }
 	static GameObject Img (string name, GameObject parent) { return Make (name, parent, typeof (Image)); }
 	static T Tween<T> (GameObject go) where T : UITweener { var t = go.AddComponent<T> (); t.enabled = false; return t; }
 
