@@ -70,7 +70,7 @@ public class BracesCreamTool : MonoBehaviour
 
     public void ObjectPointerUp()
     {
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(0.5f, 0.5f);
@@ -81,7 +81,7 @@ public class BracesCreamTool : MonoBehaviour
             _tweenScaleOfTool.enabled = true;
             hintParent1.SetActive(false);
             hintParent2.SetActive(false);
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             StartCoroutine(reset());
         }
 
@@ -93,9 +93,9 @@ public class BracesCreamTool : MonoBehaviour
 
     public void ObjectBeginDrag()
     {
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             GetComponent<Image>().raycastTarget = false;
             _soundController.PlayButtonTapSound();
 
@@ -115,7 +115,7 @@ public class BracesCreamTool : MonoBehaviour
     }
     public void ObjectDrag()
     {
-        if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
         }
@@ -184,14 +184,14 @@ public class BracesCreamTool : MonoBehaviour
             _tweenScaleOfTool.enabled = true;
         }
         _gameplayMainManager.toolSelected = false;
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
     }
 
     private IEnumerator reset()
     {
         yield return new WaitForSeconds(0.7f);
         GetComponent<Image>().raycastTarget = true;
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
     }
 
 

@@ -101,7 +101,7 @@ public class CylinderOxygenTool : MonoBehaviour
             transform.SetParent(moveableParent.transform);
             iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(other.transform.localPosition.x, other.transform.localPosition.y, other.transform.localPosition.z), "time", 0.5f, "islocal", true));
             StartCoroutine(MoveBackE());
-            Singleton<GameplayMainManager>.Instance.sideToolCollide = true;
+            GameplayMainManager.Instance.sideToolCollide = true;
         }
     }
     IEnumerator MoveBackE()
@@ -132,7 +132,7 @@ public class CylinderOxygenTool : MonoBehaviour
         _soundController.PlayDoneEffectSound();
         _gameplayMainManager.toolSelected = false;
         canMove = true;
-        Singleton<GameplayMainManager>.Instance.sideToolCollide = false;
+        GameplayMainManager.Instance.sideToolCollide = false;
     }
 
     IEnumerator reset()

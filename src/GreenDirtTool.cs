@@ -42,9 +42,9 @@ public class GreenDirtTool : MonoBehaviour {
     public void ObjectPointerDown()
     {
         GetComponent<Image>().raycastTarget = false;
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             isBegin = true;
             this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
             _boxCollider2D.enabled = true;
@@ -57,7 +57,7 @@ public class GreenDirtTool : MonoBehaviour {
     }
     public void ObjectDrag()
     {
-        if (isBegin && canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (isBegin && canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
         }
@@ -65,7 +65,7 @@ public class GreenDirtTool : MonoBehaviour {
 
     public void ObjectPointerUp()
     {
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             iTween.MoveTo(this.gameObject, iTween.Hash("position", returningPos, "time", 0.4f,
                 "islocal", true, "easetype", iTween.EaseType.linear));
@@ -74,7 +74,7 @@ public class GreenDirtTool : MonoBehaviour {
             hintParent.SetActive(false);
             _dentistManager.ZoomOutMouth();
         }
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
         StartCoroutine(reset());
     }
 
@@ -82,7 +82,7 @@ public class GreenDirtTool : MonoBehaviour {
     {
         if (other.gameObject.tag == "GreenDirt" && canMove)
         {
-            Singleton<GameplayMainManager>.Instance.toolSelected = true;
+            GameplayMainManager.Instance.toolSelected = true;
             _boxCollider2D.enabled = false;
             canMove = false;
             hintParent.SetActive(false);
@@ -134,13 +134,13 @@ public class GreenDirtTool : MonoBehaviour {
             iTween.MoveTo(this.gameObject, iTween.Hash("y", -450, "time", 0.4f, "islocal", true, "easetype", iTween.EaseType.linear));
             nextTool1.SendMessage("EnableTween");
         }
-        Singleton<GameplayMainManager>.Instance.toolSelected = false;
+        GameplayMainManager.Instance.toolSelected = false;
     }
 
     IEnumerator reset()
     {
         yield return new WaitForSeconds(0.7f);
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
         GetComponent<Image>().raycastTarget = true;
     }
 }

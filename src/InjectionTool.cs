@@ -76,7 +76,7 @@ public class InjectionTool : MonoBehaviour
 
     public void ObjectPointerUp()
     {
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
 
             transform.SetParent(stationaryParent.transform);
@@ -89,7 +89,7 @@ public class InjectionTool : MonoBehaviour
             _gameplayMainManager.ZoomOutMouth();
         }
 
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
 
         StartCoroutine(reset());
     }
@@ -97,9 +97,9 @@ public class InjectionTool : MonoBehaviour
     public void ObjectBeginDrag()
     {
         stationaryGO.GetComponent<Image>().raycastTarget = false;
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
 
 
 
@@ -125,7 +125,7 @@ public class InjectionTool : MonoBehaviour
 
     public void ObjectDrag()
     {
-        if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
         }
@@ -237,6 +237,6 @@ public class InjectionTool : MonoBehaviour
         yield return new WaitForSeconds(.7f);
 
         stationaryGO.GetComponent<Image>().raycastTarget = true;
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
     }
 }

@@ -60,7 +60,7 @@ public class MicroscopeTool : MonoBehaviour {
 	public void ObjectPointerUp(){
 		
 
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
 			transform.SetParent (stationaryParent.transform);
 			_rectTransform.pivot = new Vector2 (0.5f, 0.5f);
 			iTween.MoveTo (this.gameObject, iTween.Hash ("position", stationartyPos, "time", MyConstants.moveBackSpeedMain,
@@ -70,15 +70,15 @@ public class MicroscopeTool : MonoBehaviour {
 			_boxCollider2D.enabled = false;
 			_tweenScaleOfTool.enabled = true;
 			hint.SetActive (false);
-			Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+			GameplayMainManager.Instance.disableSideToolRaycasts ();
 			StartCoroutine(reset());
 		}
 	}
 
 	public void ObjectBeginDrag(){
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
 			GetComponent<Image>().raycastTarget = false;
-			Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+			GameplayMainManager.Instance.disableSideToolRaycasts ();
 			_soundController.PlayButtonTapSound ();
 			this.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10f));
 			imgOfTool.sprite = spriteOfMovableTool;
@@ -93,7 +93,7 @@ public class MicroscopeTool : MonoBehaviour {
 	}
 
 	public void ObjectDrag(){
-		if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide) {
 			this.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10f));
 		}
 	}
@@ -136,7 +136,7 @@ public class MicroscopeTool : MonoBehaviour {
 	IEnumerator reset(){
 		yield return new WaitForSeconds (0.7f);
 		this.GetComponent<Image>().raycastTarget = true;
-		Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts ();
+		GameplayMainManager.Instance.enableSideToolRaycasts ();
 	}
 
 }

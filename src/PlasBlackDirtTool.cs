@@ -71,7 +71,7 @@ public class PlasBlackDirtTool : MonoBehaviour {
 	{
 		if(canMove==true)
 		{
-			if (!Singleton<GameplayMainManager>.Instance.sideToolCollide && haveAlreadyLeaf == false) {
+			if (!GameplayMainManager.Instance.sideToolCollide && haveAlreadyLeaf == false) {
 				this.transform.SetParent (stationaryParent.transform);
 				_rectTransform.pivot = new Vector2 (0.5f, 0.5f);
 				iTween.MoveTo (this.gameObject, iTween.Hash (
@@ -88,7 +88,7 @@ public class PlasBlackDirtTool : MonoBehaviour {
 			
 			}
 		}
-		Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+		GameplayMainManager.Instance.disableSideToolRaycasts ();
 		StartCoroutine (reset());
 	}
 
@@ -98,8 +98,8 @@ public class PlasBlackDirtTool : MonoBehaviour {
 		GetComponent<Image> ().raycastTarget = false;
 		if(canMove==true)
 		{
-			if (!Singleton<GameplayMainManager>.Instance.sideToolCollide ) {
-				Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+			if (!GameplayMainManager.Instance.sideToolCollide ) {
+				GameplayMainManager.Instance.disableSideToolRaycasts ();
 				this.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x ,Input.mousePosition.y , 10));
 				if(haveAlreadyLeaf==false)
 				{
@@ -123,7 +123,7 @@ public class PlasBlackDirtTool : MonoBehaviour {
 
 		if(canMove==true&&isBegin==true)
 		{
-			if (!Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+			if (!GameplayMainManager.Instance.sideToolCollide) {
 				this.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x ,Input.mousePosition.y , 10));
 			}
 		}
@@ -219,7 +219,7 @@ public class PlasBlackDirtTool : MonoBehaviour {
 	IEnumerator reset()
 	{
 		yield return new WaitForSeconds (0.7f);
-		Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts ();
+		GameplayMainManager.Instance.enableSideToolRaycasts ();
 		GetComponent<Image> ().raycastTarget = true;
 	}
 

@@ -64,7 +64,7 @@ public class SprayTool : MonoBehaviour
 
 
     public void ObjectPointerUp() {
-        if(canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(0.5f, 0.5f);
@@ -75,14 +75,14 @@ public class SprayTool : MonoBehaviour
             _tweenScaleOfTool.enabled = true;
             hint.SetActive(false);
         }        
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
         StartCoroutine(reset());
     }
 
     public void ObjectBeginDrag() {
-        if(canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             GetComponent<Image>().raycastTarget = false;
             _soundController.PlayButtonTapSound();
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
@@ -98,7 +98,7 @@ public class SprayTool : MonoBehaviour
     }
     bool isBegin = false;
     public void ObjectDrag() {
-        if(canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide)
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
     }
 
@@ -155,7 +155,7 @@ public class SprayTool : MonoBehaviour
     IEnumerator reset() { 
         yield return new WaitForSeconds(0.7f);
         GetComponent<Image>().raycastTarget = true;
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
     }
 
 }

@@ -65,7 +65,7 @@ public class TeethBrushTool : MonoBehaviour
 
     public void ObjectPointerDown()
     {
-        if(isFirst && canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(isFirst && canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             _gameplayMainManager.toolSelected = true;
             toothPastePanel.SetActive(true);
@@ -83,7 +83,7 @@ public class TeethBrushTool : MonoBehaviour
     }
 
     public void ObjectPointerUp() {
-        if(canMove && !isFirst && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(canMove && !isFirst && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(0.5f, 0.5f);
@@ -97,7 +97,7 @@ public class TeethBrushTool : MonoBehaviour
     }
 
     public void ObjectBeginDrag() {
-        if(canMove && !isFirst && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if(canMove && !isFirst && !GameplayMainManager.Instance.sideToolCollide)
         {
             GetComponent<Image>().raycastTarget = false;
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));

@@ -91,7 +91,7 @@ public class TeethHoleRemoveTool : MonoBehaviour
 	public void ObjectPointerUp ()
 	{
 
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
 			transform.SetParent (stationaryParent.transform);
 			_rectTransform.pivot = new Vector2 (0.5f, 0.5f);
 			iTween.MoveTo (gameObject, iTween.Hash ("position", stationartyPos, "time", MyConstants.moveBackSpeedMain, "islocal", true,"easetype",iTween.EaseType.linear));
@@ -125,7 +125,7 @@ public class TeethHoleRemoveTool : MonoBehaviour
 	public void ObjectBeginDrag ()
 	{
 		GetComponent<Image>().raycastTarget = false;
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
 			_soundController.PlayButtonTapSound ();
 			transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10));
 			imgOfTool.sprite = spriteOfMovableTool;
@@ -141,7 +141,7 @@ public class TeethHoleRemoveTool : MonoBehaviour
 
 	public void ObjectDrag ()
 	{
-		if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide) {
 			transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10));
 		}
 	}

@@ -66,7 +66,7 @@ public class TeethPuzzleTool : MonoBehaviour
 
 	public void ObjectPointerUp ()
 	{
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
 		transform.SetParent (stationaryParent.transform);
 		_rectTransform.pivot = new Vector2 (0.5f, 0.5f);
 		iTween.MoveTo (this.gameObject, iTween.Hash ("position", stationartyPos, "time", MyConstants.moveBackSpeedMain, "islocal", true,"easetype",iTween.EaseType.linear));
@@ -76,15 +76,15 @@ public class TeethPuzzleTool : MonoBehaviour
 		_tweenScaleOfTool.enabled = true;
 		hint.SetActive (false);
 		}
-		Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+		GameplayMainManager.Instance.disableSideToolRaycasts ();
 		StartCoroutine (reset ());
 	}
 
 	public void ObjectBeginDrag ()
 	{
 		
-		if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
-			Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts ();
+		if (canMove && !GameplayMainManager.Instance.sideToolCollide) {
+			GameplayMainManager.Instance.disableSideToolRaycasts ();
 			GetComponent<Image> ().raycastTarget = false;
 
 			transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -105,7 +105,7 @@ public class TeethPuzzleTool : MonoBehaviour
 	{
 		
 		
-		if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide) {
+		if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide) {
 			
 			transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 10f));
 		
@@ -159,6 +159,6 @@ public class TeethPuzzleTool : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.7f);
 		GetComponent<Image> ().raycastTarget = true;
-		Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts ();
+		GameplayMainManager.Instance.enableSideToolRaycasts ();
 	}
 }

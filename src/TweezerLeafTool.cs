@@ -66,7 +66,7 @@ public class TweezerLeafTool : MonoBehaviour
     }
     public void ObjectPointerUp()
     {
-        if (canMove && !haveAlreadyLeaf && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !haveAlreadyLeaf && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(.5f, .5f);
@@ -79,15 +79,15 @@ public class TweezerLeafTool : MonoBehaviour
             isBegin = false;
             _gameplayMainManager.ZoomOutMouth();
 
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             StartCoroutine(reset());
         }
     }
     public void ObjectBeginDrag()
     {
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
             GetComponent<Image>().raycastTarget = false;
             _soundController.PlayButtonTapSound();
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f)); //instead of IBeginDrag
@@ -249,7 +249,7 @@ public class TweezerLeafTool : MonoBehaviour
     IEnumerator reset() { 
  
         yield return new WaitForSeconds(0.7f);
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
         GetComponent<Image>().raycastTarget = true;
     }
 }

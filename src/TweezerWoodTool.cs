@@ -68,7 +68,7 @@ public class TweezerWoodTool : MonoBehaviour
     }
     public void ObjectPointerUp()
     {
-        if (canMove && !haveAlreadyLeaf && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !haveAlreadyLeaf && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.SetParent(stationaryParent.transform);
             _rectTransform.pivot = new Vector2(.5f, .5f);
@@ -86,7 +86,7 @@ public class TweezerWoodTool : MonoBehaviour
             _gameplayMainManager.ZoomOutMouth();
 
         }
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
         StartCoroutine(reset());
 
     }
@@ -95,9 +95,9 @@ public class TweezerWoodTool : MonoBehaviour
 
         GetComponent<Image>().raycastTarget = false;
 
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
-            Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+            GameplayMainManager.Instance.disableSideToolRaycasts();
 
             _soundController.PlayButtonTapSound();
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f)); //instead of IBeginDrag
@@ -128,7 +128,7 @@ public class TweezerWoodTool : MonoBehaviour
     }
     public void ObjectDrag()
     {
-        if (canMove && isBegin && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && isBegin && !GameplayMainManager.Instance.sideToolCollide)
         {
             transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f)); //instead of IBeginDrag
         }
@@ -275,7 +275,7 @@ public class TweezerWoodTool : MonoBehaviour
      
      yield return new WaitForSeconds(0.7f);
         GetComponent<Image>().raycastTarget = true;
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
     }
 
 

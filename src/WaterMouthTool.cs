@@ -112,7 +112,7 @@ SoundController _soundController;
             iTween.MoveTo(gameObject, iTween.Hash("position",new Vector3(240f,-180f, 0f), "time", 1f, "islocal", true));
             iTween.RotateTo(gameObject, iTween.Hash("rotation", new Vector3(0f,0f, 24f), "time", 1f, "islocal", true));
 
-            Singleton<GameplayMainManager>.Instance.sideToolCollide = true;
+            GameplayMainManager.Instance.sideToolCollide = true;
             StartCoroutine(MoveBackE());
             
 
@@ -157,7 +157,7 @@ SoundController _soundController;
             
         _gameplayMainManager.ResetMouthWater();
         _gameplayMainManager.toolSelected = false;
-        Singleton<GameplayMainManager>.Instance.sideToolCollide = false;
+        GameplayMainManager.Instance.sideToolCollide = false;
         StartCoroutine(reset());
 
 

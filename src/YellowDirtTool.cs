@@ -38,9 +38,9 @@ public class YellowDirtTool : MonoBehaviour {
 	}
 
     public void ObjectPointerDown(){
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
         GetComponent<Image>().raycastTarget = false;
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             isBegin = true;
             this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
@@ -54,14 +54,14 @@ public class YellowDirtTool : MonoBehaviour {
     }
 
     public void ObjectDrag(){
-        if (isBegin && canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (isBegin && canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10f));
         }
     }
 
     public void ObjectPointerUp(){
-        if (canMove && !Singleton<GameplayMainManager>.Instance.sideToolCollide)
+        if (canMove && !GameplayMainManager.Instance.sideToolCollide)
         {
             iTween.MoveTo(this.gameObject, iTween.Hash("position", returningPos, "time", 0.4f,
                 "islocal", true, "easetype", iTween.EaseType.linear));
@@ -70,7 +70,7 @@ public class YellowDirtTool : MonoBehaviour {
             hintParent.SetActive(false);
             _dentistManager.ZoomOutMouth();
         }
-        Singleton<GameplayMainManager>.Instance.disableSideToolRaycasts();
+        GameplayMainManager.Instance.disableSideToolRaycasts();
         StartCoroutine(reset());
     }
 
@@ -78,7 +78,7 @@ public class YellowDirtTool : MonoBehaviour {
     {
         if (other.gameObject.tag == "YellowDirt" && canMove)
         {
-            Singleton<GameplayMainManager>.Instance.toolSelected = true;
+            GameplayMainManager.Instance.toolSelected = true;
             _boxCollider2D.enabled = false;
             canMove = false;
             hintParent.SetActive(false);
@@ -131,7 +131,7 @@ public class YellowDirtTool : MonoBehaviour {
             iTween.MoveTo(this.gameObject, iTween.Hash("y", -500f, "time", 0.4f, "islocal", true, "easetype", iTween.EaseType.linear));
             nextTool.SendMessage("ActivateBar2");
         }
-        Singleton<GameplayMainManager>.Instance.toolSelected = false;
+        GameplayMainManager.Instance.toolSelected = false;
         StartCoroutine(reset());
     }
 
@@ -146,7 +146,7 @@ public class YellowDirtTool : MonoBehaviour {
     IEnumerator reset()
     {
         yield return new WaitForSeconds(0.7f);
-        Singleton<GameplayMainManager>.Instance.enableSideToolRaycasts();
+        GameplayMainManager.Instance.enableSideToolRaycasts();
         GetComponent<Image>().raycastTarget = true;
     }
 }
