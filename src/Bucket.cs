@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections;
 using UnityEngine;
 
 public class Bucket : MonoBehaviour
