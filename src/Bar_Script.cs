@@ -37,10 +37,9 @@ public class Bar_Script : MonoBehaviour {
 		Debug.Log ("Object2:" + object2.name);
 		Debug.Log ("Object3:" + object3.name);
 
-		GameObject OBJ1 = honey_bar;
-		OBJ1.transform.SetParent(this.gameObject.transform);
-		OBJ1.transform.GetComponent<Image>().enabled = true;
-		OBJ1.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
+		honey_bar.transform.SetParent(this.gameObject.transform);
+		honey_bar.transform.GetComponent<Image>().enabled = true;
+		honey_bar.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
 		object1.GetComponent<BoxCollider2D> ().enabled = true;
 		honey_bowl.gameObject.transform.GetComponent<Image> ().CrossFadeAlpha (0, 0, false);
 

@@ -150,7 +150,7 @@ public class MiniGame3Manager : MonoBehaviour {
 			{
 				// The clone is created at the origin and then reparented to a randomly chosen
 				// slot.
-				GameObject go = (GameObject)Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
+				GameObject go = Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
 				position = Random.Range(0, objectParent.Length);
 				
 				Debug.Log("Position: " + position);
@@ -159,7 +159,7 @@ public class MiniGame3Manager : MonoBehaviour {
 				yield return new WaitForSeconds(2);
 			}else if(totalObjectAtOnce == 2)
 			{
-				GameObject go = (GameObject)Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
+				GameObject go = Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
 				position = Random.Range(0, objectParent.Length);
 				newPosition = position;
 				Debug.Log("Position: " + position);
@@ -174,7 +174,7 @@ public class MiniGame3Manager : MonoBehaviour {
 					newPosition = Random.Range(0, objectParent.Length);
 				}
 				Debug.Log("Position: " + newPosition);
-				GameObject go2 = (GameObject)Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
+				GameObject go2 = Instantiate(objectToAppear[Random.Range(0,objectToAppear.Length)],Vector3.zero,Quaternion.identity);
 				
 				go2.transform.parent = objectParent[newPosition].transform;
 				go2.GetComponent<M3_HiddenObjects>().AppearObject();

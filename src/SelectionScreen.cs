@@ -71,8 +71,7 @@ public class SelectionScreen : MonoBehaviour {
 			if (MyUtils.GetBool (MyConstants.CAREER_MODE)) {
 				// Uses a key per character, for example CHAR_PLAYED_2; an unset flag sends that
 				// character to GameplayCommon.
-				bool b = MyUtils.GetBool ("CHAR_PLAYED_" + charNo);
-				if (b == false) {
+				if (!MyUtils.GetBool ("CHAR_PLAYED_" + charNo)) {
 					sceneName = "GameplayCommon";
 				} else {
 					// Example: a played character with careerLevel 4 and selected level 3 gets
