@@ -64,8 +64,8 @@ public class TeethReplacement_Insect : MonoBehaviour
 			enable = false;
 			transform.GetChild(0).gameObject.SetActive(false);
 			iTween.ScaleTo(gameObject, iTween.Hash("scale", Vector3.zero, "islocal", true, "time", 1f, "easetype", iTween.EaseType.linear));
-			TeethReplacement_Tools_Manager_Script.mg.IncreaseCounter();
-			TeethReplacement_Tools_Manager_Script.mg.Invoke("ToolEnter", 1f);
+			TeethReplacement_Tools_Manager_Script.instance.IncreaseCounter();
+			TeethReplacement_Tools_Manager_Script.instance.Invoke("ToolEnter", 1f);
 		}
 	}
 	#endregion

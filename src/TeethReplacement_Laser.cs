@@ -56,7 +56,7 @@ public class TeethReplacement_Laser : MonoBehaviour
 				// collider ends further trigger contact, so the count rises once.
 				StopAllCoroutines();
 				GetComponent<Collider2D>().enabled = false;
-				TeethReplacement_Tools_Manager_Script.mg.germs++;
+				TeethReplacement_Tools_Manager_Script.instance.germs++;
 				gameObject.transform.GetChild(1).gameObject.GetComponent<Image>().enabled = false;
 			}
 			else

@@ -23,7 +23,7 @@ public class TeethReplacement_Laser1 : MonoBehaviour
 	void Update()
 	{
 		// Polled every frame; >= still fires if more than three germs are counted.
-		if (TeethReplacement_Tools_Manager_Script.mg.germs >= 3)
+		if (TeethReplacement_Tools_Manager_Script.instance.germs >= 3)
 		{
 			tag = "Untagged";
 			gameObject.GetComponent<TeethReplacement_ToolDrag>().MoveBack();

@@ -42,7 +42,7 @@ public class TeethReplacement_NormalTeeth : MonoBehaviour
 				other.transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
 			// Disabling the gap's collider prevents later trigger contacts with it.
 			other.enabled = false;
-			TeethReplacement_Tools_Manager_Script.mg.Gameplay_End();
+			TeethReplacement_Tools_Manager_Script.instance.Gameplay_End();
 		}
 	}
 	#endregion

@@ -46,7 +46,7 @@ public class TeethReplacement_Plier : MonoBehaviour
             }
             childObj.GetComponent<Image>().sprite = Img_to_open;
             StartCoroutine(teeth_remove());
-            TeethReplacement_Tools_Manager_Script.mg.TrayBack();
+            TeethReplacement_Tools_Manager_Script.instance.TrayBack();
         }
     }
     IEnumerator teeth_remove()

@@ -103,7 +103,7 @@ public class TeethReplacement_ToolDrag : MonoBehaviour
             }
             MovingTool.SetActive(false);
             iTween.MoveTo(gameObject, iTween.Hash("position", retPos, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-            TeethReplacement_Tools_Manager_Script.mg.Invoke("ToolExit", 1);
+            TeethReplacement_Tools_Manager_Script.instance.Invoke("ToolExit", 1);
         }
     }
     IEnumerator reset()

@@ -16,7 +16,7 @@ public class TeethReplacement_Tools_Manager_Script : MonoBehaviour
     public GameObject popup;
     public GameplayMainManager _dentistManager;
 
-    public static TeethReplacement_Tools_Manager_Script mg;
+    public static TeethReplacement_Tools_Manager_Script instance;
 
 
     // Start is called before the first frame update
@@ -27,7 +27,7 @@ public class TeethReplacement_Tools_Manager_Script : MonoBehaviour
         {
             Scenes[0].SetActive(true);
         }
-        mg = GetComponent<TeethReplacement_Tools_Manager_Script>();
+        instance = GetComponent<TeethReplacement_Tools_Manager_Script>();
         ToolEnter();
     }
 
