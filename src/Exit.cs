@@ -91,7 +91,7 @@ public class Exit : MonoBehaviour {
         // When opened over the pause pop-up, time stays frozen and the pop-up hides after half a
         // second of real time.
         if (stopExitPopUp)
-            StartCoroutine(wait5sec());
+            StartCoroutine(ExitPopupCloseDelayE());
         else
         {
             Time.timeScale = 1f;
@@ -112,7 +112,7 @@ public class Exit : MonoBehaviour {
 
     #region IEnumerator
 
-    private IEnumerator wait5sec()
+    private IEnumerator ExitPopupCloseDelayE()
     {        
         // Real time is used because timeScale is 0 on this path, where scaled waits would not
         // advance.

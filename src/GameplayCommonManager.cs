@@ -20,7 +20,7 @@ public class GameplayCommonManager : MonoBehaviour {
 	/// Character number copied from MyConstants.CHARACTER_INT in Start; it picks which character
 	/// object is shown and forms the CHAR_PLAYED_ key.
 	/// </summary>
-	int i;
+	int character;
 
 	public GameObject character1,character2,character3,character4;
 	
@@ -40,7 +40,7 @@ public class GameplayCommonManager : MonoBehaviour {
 	void Start () {
 		FlurryAnalyticsCheck.StartFlurry ("GameplayCommon");
 		processedTool = 1;
-		i = MyConstants.CHARACTER_INT;
+		character = MyConstants.CHARACTER_INT;
 		SelectedPlayer ();
 
 		_fade = FindObjectOfType<Fade> ();
@@ -69,16 +69,16 @@ public class GameplayCommonManager : MonoBehaviour {
 	/// either way.
 	/// </summary>
 	void SelectedPlayer(){
-		if (i == 1) {
+		if (character == 1) {
 			DisableAll ();
 			character1.SetActive (true);
-		} else if (i == 2) {
+		} else if (character == 2) {
 			DisableAll ();
 			character2.SetActive (true);
-		} else if (i == 3) {
+		} else if (character == 3) {
 			DisableAll ();
 			character3.SetActive (true);
-		}else if (i == 4) {
+		}else if (character == 4) {
 			DisableAll ();
 			character4.SetActive (true);
 		}
@@ -88,7 +88,7 @@ public class GameplayCommonManager : MonoBehaviour {
 	public void OpenCareerDetailPopup(){
 		// Opens only in career mode and only while this character's CHAR_PLAYED_ flag is unset, so
 		// the details appear until the character's first finished session.
-		if (MyUtils.GetBool(MyConstants.CAREER_MODE) && !MyUtils.GetBool("CHAR_PLAYED_"+i)) {
+		if (MyUtils.GetBool(MyConstants.CAREER_MODE) && !MyUtils.GetBool("CHAR_PLAYED_"+character)) {
 			careerDetailPopup.SetActive (true);
 		}
 	}

@@ -11,7 +11,7 @@ public class GameplayMainManager : Singleton<GameplayMainManager>
     public GameObject greenOxygen;
     public GameObject[] bottomTools;
     public GameObject mouthWaterGO;
-    int i;
+    int character;
     public Transform allCharacterParent;
     public GameObject character1;
     public GameObject character2;
@@ -60,7 +60,7 @@ public class GameplayMainManager : Singleton<GameplayMainManager>
         _cylinderOxygenTool = FindObjectOfType<CylinderOxygenTool>();
         _waterMouthTool = FindObjectOfType<WaterMouthTool>();
 
-        i = MyConstants.CHARACTER_INT;
+        character = MyConstants.CHARACTER_INT;
         SelectedPlayer();
         _fade = FindObjectOfType<Fade>();
         Invoke("NextTool", 1);
@@ -96,8 +96,8 @@ public class GameplayMainManager : Singleton<GameplayMainManager>
 
     void SelectedPlayer()
     {
-        Debug.Log("Selected Character " + i);
-        allCharacterParent.GetChild(i - 1).gameObject.SetActive(true);
+        Debug.Log("Selected Character " + character);
+        allCharacterParent.GetChild(character - 1).gameObject.SetActive(true);
     }
 
     public void ResetMouthWater()
@@ -231,9 +231,9 @@ public class GameplayMainManager : Singleton<GameplayMainManager>
 
     void UnlockCharacter()
     {
-        i++;
-        MyUtils.SetBool("UnlockChar" + i.ToString(), true);
-        Debug.Log("unlock character " + i + MyUtils.GetBool("UnlockChar" + i.ToString()));
+        character++;
+        MyUtils.SetBool("UnlockChar" + character.ToString(), true);
+        Debug.Log("unlock character " + character + MyUtils.GetBool("UnlockChar" + character.ToString()));
     }
 
     public void ChangeToothSprite()

@@ -28,16 +28,16 @@ public class ItemSpawner : MonoBehaviour
         yield return new WaitForSeconds(MyConstants.NURSE_ANIM_TIME);
         while (true)
         {
-            int a = Random.Range(0, 3);
-            if (a == 0)
+            int position = Random.Range(0, 3);
+            if (position == 0)
             {
                 SpawnPosition1();
             }
-            else if (a == 1)
+            else if (position == 1)
             {
                 SpawnPosition2();
             }
-            else if (a == 2)
+            else if (position == 2)
             {
                 SpawnPosition3();
             }

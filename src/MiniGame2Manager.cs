@@ -12,7 +12,7 @@ public class MiniGame2Manager : MonoBehaviour {
 	int second;
 
 	public Text timeLeftTxt;
-	int charac;
+	int selectedLevel;
 	int selectedCharacter;
 	
 	public GameObject youWon, gameOver;
@@ -23,7 +23,7 @@ public class MiniGame2Manager : MonoBehaviour {
 	void Start ()
 	{
 	    FlurryAnalyticsCheck.StartFlurry("Halloween-"+ Application.loadedLevelName);
-        charac = MyUtils.GetInt(MyConstants.SELECTED_LEVEL);
+        selectedLevel = MyUtils.GetInt(MyConstants.SELECTED_LEVEL);
 	    selectedCharacter = MyUtils.GetInt(MyConstants.SELECTED_CHARACTER);
 	    Invoke("StartGame",MyConstants.NURSE_ANIM_TIME);
 	}

@@ -8,7 +8,7 @@ public class SpinnerController : MonoBehaviour {
 	Vector2 down;
 	Vector2 up;
 
-	float  x;
+	float swipeDistance;
 
 	float time;
 
@@ -49,9 +49,9 @@ public class SpinnerController : MonoBehaviour {
 
 	void SwipeDetect()
 	{
-		x =  Mathf.Abs(up.x - down.x)  ;
-		speed += x;
-		Debug.Log (x);
+		swipeDistance =  Mathf.Abs(up.x - down.x)  ;
+		speed += swipeDistance;
+		Debug.Log (swipeDistance);
 		down = Input.mousePosition;
 
 	}
